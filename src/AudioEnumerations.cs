@@ -1,0 +1,19 @@
+using System;
+
+public enum AudioSubItemType
+{
+	Clip,
+	Item
+}
+
+public enum AudioPickSubItemMode
+{
+	Disabled,
+	Random,
+	RandomNotSameTwice,
+	Sequence,
+	SequenceWithRandomStart,
+	AllSimultaneously,
+	TwoSimultaneously,
+	StartLoopSequenceWithFirst
+}

@@ -1,0 +1,9 @@
+using TordeRel;
+
+public enum BridgeLinkMaterialType
+{
+	Undefined,
+	NoColor,
+	MaterialColor,
+	VertexColor
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum GamersNetworkError
+{
+	Success,
+	NotAvailable,
+	PlayerNotAuthenticated,
+	UnsupportedPlatform,
+	NotAuthenticated
+}

@@ -1,0 +1,6 @@
+public interface IMemberName
+{
+		string MemberName {
+				set;
+		}
+}

@@ -1,0 +1,11 @@
+namespace PlayHaven
+{
+	public enum PurchaseResolution
+	{
+		Buy,
+		Cancel,
+		Error
+	}
+
+	public delegate void PurchasePresentedTriggerHandler(int requestId, Purchase purchase);
+}

@@ -1,0 +1,12 @@
+namespace TordeRel.AdProvider
+{
+	public enum AdLocation
+	{
+		Default,
+		GameStart,
+		LevelStart,
+		LevelFinished,
+		Custom1,
+		Custom2
+	}
+}

@@ -1,0 +1,10 @@
+using TordeRel;
+
+
+namespace TordeRel
+{
+	public interface IBakeable
+	{
+		void Bake();
+	}
+}

@@ -1,0 +1,8 @@
+namespace TordeRel {
+	internal interface IInitializable
+	{
+		void Initialize();	
+		
+		bool IsInitialized();
+	}
+}

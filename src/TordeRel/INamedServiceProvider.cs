@@ -1,0 +1,10 @@
+using System;
+
+
+namespace TordeRel
+{
+	public interface INamedServiceProvider
+	{
+		object GetService(Type type, string name);
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+
+
+namespace TordeRel
+{
+	public interface IServiceProvider
+	{
+		string Name {
+			get;
+		}
+		
+		object Service {
+			get;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace TordeRel
+{
+	internal interface ISingletonMonoBehaviour
+	{
+		bool isSingletonObject { get; }
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace TordeRel.InAppStore
+{
+	public interface IInAppStoreImplementationWithSMS
+	{
+		bool ShouldAskForConfirmationCode();
+		bool VerifyConfirmationCode(string code);
+		void ApplyConfirmationCode(string code, string productId);
+	}
+}

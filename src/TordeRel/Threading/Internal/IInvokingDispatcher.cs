@@ -1,0 +1,7 @@
+namespace TordeRel.Threading.Internal
+{
+	internal interface IInvokingDispatcher
+	{
+		void Invoke();
+	}
+}
