@@ -8,9 +8,9 @@ using System.Collections.Generic;
 [System.Serializable]
 public class SerializableDictionary<TKey,TValue> where TKey : System.IEquatable<TKey> {
 	[SerializeField]
-	List<TKey> keys;
+	List<TKey> keys = new List<TKey>();
 	[SerializeField]
-	List<TValue> values;
+	List<TValue> values = new List<TValue>();
 	
 	/// <summary>
 	/// No duplicate check; lookups return the first matching key.

@@ -11,7 +11,7 @@ public class SerializableStringDictionary
     /// Entries are kept as a list so Unity can serialize them. Lookups are linear scans.
     /// </summary>
     [SerializeField]
-    List<StringKeyValuePair> data;
+    List<StringKeyValuePair> data = new List<StringKeyValuePair>();
 
     /// Provides an unity serializable sting keyed dictionary based on 
     /// http://wiki.unity3d.com/index.php?title=SerializableHashtable

@@ -1,0 +1,4 @@
+public class BridgeController : SingletonMonoBehaviour<BridgeController>
+{
+	public bool isTutorialAnimationRunning;
+}

@@ -1,0 +1,6 @@
+namespace TordeRel.Physics
+{
+	public class RaycastCollisionInfo
+	{
+	}
+}
