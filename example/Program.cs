@@ -38,12 +38,13 @@ public static class Program
 		else Console.WriteLine("Commands: a button's number, code DIGITS (once the keyboard is open), wait, back, unfocus, focus, quit");
 	}
 
-	/// <summary>Runs a few frames, printing the page whenever it changes.</summary>
+	/// <summary>Runs a few frames, printing the page whenever it changes (a pass that drew nothing is skipped).</summary>
 	private static void Settle()
 	{
 		for (int i = 0; i < 3 && !EngineHost.isQuitting; i++)
 		{
 			EngineHost.Frame();
+			if (EngineHost.drawn.Count == 0) continue;
 			string page = Page();
 			if (page != _shown) Console.WriteLine(page);
 			_shown = page;
