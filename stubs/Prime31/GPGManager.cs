@@ -8,7 +8,8 @@ using UnityEngine;
 public class GPGManager : MonoBehaviour
 {
 	public static event Action<string> authenticationSucceededEvent;
-	public static event Action<string> authenticationFailedEvent;
+	// The local sign-in never fails, so this event is never raised.
+	public static event Action<string> authenticationFailedEvent { add { } remove { } }
 	public static event Action<string, bool> unlockAchievementSucceededEvent;
 	public static event Action<string, string> unlockAchievementFailedEvent;
 	public static event Action<string, Dictionary<string, object>> submitScoreSucceededEvent;
