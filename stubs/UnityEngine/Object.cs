@@ -31,6 +31,8 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
+		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+
 		public static void Destroy(Object obj)
 		{
 			if (obj != null && !EngineHost.pendingDestroys.Contains(obj)) EngineHost.pendingDestroys.Add(obj);
