@@ -28,7 +28,7 @@ public class AudioObject : MonoBehaviour
 		_paused = _playing;
 	}
 
-	public bool IsPlaying()
+	internal bool IsPlaying()
 	{
 		return _playing;
 	}

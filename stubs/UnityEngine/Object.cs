@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -27,7 +26,7 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object exists) { return exists != null; }
 
-		public override bool Equals(object other) { return this == (other as Object) && (other is Object || destroyed); }
+		public override bool Equals(object other) { return other is Object ? this == (Object)other : other == null && destroyed; }
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
