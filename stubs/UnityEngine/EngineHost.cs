@@ -73,8 +73,7 @@ namespace UnityEngine
 				if (c.startFrame == frameCount) continue;
 				if (!c.owner.isActiveAndEnabled || !c.routine.MoveNext()) coroutines.Remove(c);
 			}
-			var pass = new List<DrawnControl>();
-			drawn = pass;
+			drawn = new List<DrawnControl>();
 			foreach (MonoBehaviour b in LiveBehaviours())
 			{
 				GUI.enabled = true;
