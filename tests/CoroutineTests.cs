@@ -88,6 +88,46 @@ public class CoroutineTests : EngineTest
 	}
 
 	[Fact]
+	public void APendingCustomYieldAfterAUnityYieldStillResumes()
+	{
+		var pending = new CustomYieldInstruction();
+		CoroutineHandle handle = _behaviour.StartCustomCoroutine((IEnumerable)new object[] { null, pending });
+		EngineHost.Frame();
+		Assert.False(handle.HasCompleted);
+
+		pending.Complete();
+		Assert.True(handle.HasCompleted);
+	}
+
+	[Fact]
+	public void StoppingDuringAUnityYieldSkipsTheNextStep()
+	{
+		_behaviour.StartCustomCoroutine(Outer()).Stop();
+		EngineHost.Frame();
+
+		Assert.Equal(new[] { "A" }, _log);
+	}
+
+	private IEnumerator CountPresses(CustomYieldEvent press)
+	{
+		while (true)
+		{
+			yield return press;
+			_log.Add("press");
+		}
+	}
+
+	[Fact]
+	public void EachFireOfAnEventStepsItsWaiterOnce()
+	{
+		var press = new CustomYieldEvent();
+		_behaviour.StartCustomCoroutine(CountPresses(press));
+		for (int i = 0; i < 3; i++) press.Fire();
+
+		Assert.Equal(3, _log.Count);
+	}
+
+	[Fact]
 	public void DisablingAnInitializationBehaviourStopsItsCoroutines()
 	{
 		new GameObject("initializer").AddComponent<Initializer>();

@@ -107,10 +107,12 @@ namespace TordeRel.Coroutines.CustomCoroutines
 			} else if (enumerator.Current is ICustomYield) {
 				ICustomYield ci = (ICustomYield)enumerator.Current;
 				
-				// A pending custom yield resumes the enumerator from its Completed event. It is
+				// A pending custom yield resumes the enumerator once from its Completed event. It is
 				// abandoned if the handle stopped or the behaviour was destroyed. Exceptions are
 				// only logged, and the handle stays open.
-				ci.Completed += (ICustomYield x) => {
+				Action<ICustomYield> resume = null;
+				resume = (ICustomYield x) => {
+					ci.Completed -= resume;
 					if (handle.HasCompleted || behaviour == null) {
 						return;
 					}
@@ -124,6 +126,7 @@ namespace TordeRel.Coroutines.CustomCoroutines
 						UnityEngine.Debug.LogError (e);
 					}
 				};
+				ci.Completed += resume;
 			} else {
 				// Any other value is logged; nothing resumes the enumerator and the handle is not
 				// stopped.
@@ -138,24 +141,24 @@ namespace TordeRel.Coroutines.CustomCoroutines
 		private static IEnumerator UnityYieldInstructionHandler (MonoBehaviour behaviour, IEnumerator enumerator, CoroutineHandle handle, string profilerName)
 		{		
 			while (true) {
-				// exit immediately if stopped
-				if (handle.HasCompleted) {
-					break;
-				}
-				
 				// forward the yielded instruction if it's a Unity instruction
 				if (!IsContinue (enumerator.Current)) {
 					if (IsUnityYieldInstruction (enumerator.Current)) {
 						yield return enumerator.Current;
 					} else if (enumerator.Current is ICustomYield) {// start handling CustomInstructions:
 						CustomInstructionHandler (behaviour, enumerator, handle, profilerName);
-						break;
+						yield break;
 					} else {
 						// In this loop an unsupported value is logged and then stepped past.
 						UnityEngine.Debug.LogError ("A CustomCoroutine returned unexpectedly " + enumerator.Current.Quoted() + ". This is not supported!", behaviour);
 					}
 				}
 
+				// exit immediately if stopped
+				if (handle.HasCompleted) {
+					break;
+				}
+				
 				// move to next iteration
 				
 				bool finished = !enumerator.MoveNext (); // no need to monitor custom coroutines - this is our only change to act prior to the next frame
