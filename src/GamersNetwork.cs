@@ -3,21 +3,61 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The game's achievements and leaderboards, each carrying its ID for every implementation. An
-/// implementation reports results back through Callbacks.
+/// The game's achievements and leaderboards, each carrying its ID for every implementation. On
+/// Android it starts the Play Games implementation, which reports results back through callbacks;
+/// the game reports, loads, shows and logs out through Implementation.
 /// </summary>
 public class GamersNetwork : MonoBehaviour
 {
+	/// <summary>
+	/// Filled by the game; a member left unset does nothing.
+	/// </summary>
 	public class Callbacks
 	{
-		public Action playerAuthenticated;
-		public Action<string> reportAchievementSuccess;
-		public Action<string> reportLeaderboardSuccess;
-		public Action<List<GamersNetworkAchievement>> achievementsLoadingSuccess;
-		public Action playerLoggedOut;
+		public Action playerAuthenticated = delegate { };
+		public Action<string> reportAchievementSuccess = delegate { };
+		public Action<string> reportLeaderboardSuccess = delegate { };
+		public Action<List<GamersNetworkAchievement>> achievementsLoadingSuccess = delegate { };
+		public Action playerLoggedOut = delegate { };
 	}
 
 	public bool logMessages;
+
+	public Callbacks callbacks = new Callbacks();
+
+	/// <summary>
+	/// Null until Start, and on platforms without an implementation.
+	/// </summary>
+	public IGamersNetworkImplementation Implementation { get; private set; }
+
+	private float _secondsSinceCalled;
+
+	void Start()
+	{
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			Implementation = new GamersNetworkImplementation_PGSAndroid(this);
+			Implementation.Initialize(callbacks);
+		}
+	}
+
+	void Update()
+	{
+		if (Implementation == null)
+			return;
+		_secondsSinceCalled += Time.deltaTime;
+		if (_secondsSinceCalled >= 1f)
+		{
+			_secondsSinceCalled -= 1f;
+			Implementation.CalledEverySecond();
+		}
+	}
+
+	void OnDestroy()
+	{
+		if (Implementation != null)
+			Implementation.DeInitialize();
+	}
 
 	public List<GamersNetworkAchievement> achievements;
 

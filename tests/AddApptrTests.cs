@@ -23,60 +23,64 @@ public class AddApptrTests : EngineTest
 		}
 	}
 
-	private static RecordingAddApptr AddProvider()
+	/// <summary>The inspector's choices; the AdProvider starts the provider on the first frame.</summary>
+	private static AdProvider AddProvider(bool cacheAllLocationsOnInit = true)
 	{
 		var ads = new GameObject("ads").AddComponent<RecordingAddApptr>();
 		ads.testMode = true;
 		ads.testID = 7;
 		ads.promos = true;
-		ads.cacheAllLocationsOnInit = true;
+		ads.cacheAllLocationsOnInit = cacheAllLocationsOnInit;
 		ads.location_Default.internalLocationID = "menu";
 		ads.location_GameStart.internalLocationID = "start";
 		ads.location_LevelStart.internalLocationID = "start";
 		ads.location_Custom1.internalLocationID = "custom";
 		ads.location_Custom1.cache = false;
-		return ads;
+		AdProvider provider = ads.gameObject.AddComponent<AdProvider>();
+		EngineHost.Frame();
+		return provider;
+	}
+
+	private static List<string> Cached(AdProvider provider)
+	{
+		return ((RecordingAddApptr)provider.Implementation).cached;
 	}
 
 	[Fact]
 	public void OnIPhoneInitShowsAndCachesFullscreenAds()
 	{
 		EngineHost.platform = RuntimePlatform.IPhonePlayer;
-		RecordingAddApptr ads = AddProvider();
-		ads.Init(new AdProvider.ImplementationCallbacks());
+		AdProvider provider = AddProvider();
 
 		Assert.Equal(7, AATKitStandInGet("testmode"));
 		Assert.Equal((int)AATKitBinding.Features.Fullscreen, AATKitStandInGet("features"));
 		Assert.Equal(1, AATKitStandInGet("promo"));
-		Assert.Equal(new[] { "menu", "start" }, ads.cached);
-		ads.ShowFullscreenAd(AdLocation.GameStart);
-		ads.ShowFullscreenAd(AdLocation.LevelFinished);
+		Assert.Equal(new[] { "menu", "start" }, Cached(provider));
+		provider.Implementation.ShowFullscreenAd(AdLocation.GameStart);
+		provider.Implementation.ShowFullscreenAd(AdLocation.LevelFinished);
 		Assert.Equal(new[] { "Log: AddApptr: ShowInterstitial: start" }, logs.FindAll(l => l.Contains("ShowInterstitial")));
-		Assert.True(ads.HasCachedFullscreenAd(AdLocation.Default));
-		Assert.False(ads.HasCachedFullscreenAd(AdLocation.LevelFinished));
+		Assert.True(provider.Implementation.HasCachedFullscreenAd(AdLocation.Default));
+		Assert.False(provider.Implementation.HasCachedFullscreenAd(AdLocation.LevelFinished));
 		Assert.True(AATKitBinding.ShowFullscreen());
-		ads.DeInit();
 	}
 
 	[Fact]
 	public void CachingFollowsTheInspectorChoices()
 	{
-		RecordingAddApptr ads = AddProvider();
-		ads.cacheAllLocationsOnInit = false;
-		ads.Init(new AdProvider.ImplementationCallbacks());
-		Assert.Empty(ads.cached);
+		AdProvider provider = AddProvider(false);
+		Assert.Empty(Cached(provider));
 
-		ads.CacheFullscreenAd(AdLocation.Custom1);
-		ads.CacheFullscreenAd(AdLocation.LevelFinished);
-		ads.CacheAllFullscreenAds();
-		ads.CacheAllFullscreenAds();
-		Assert.Equal(new[] { "custom", "menu", "start" }, ads.cached);
+		provider.Implementation.CacheFullscreenAd(AdLocation.Custom1);
+		provider.Implementation.CacheFullscreenAd(AdLocation.LevelFinished);
+		provider.Implementation.CacheAllFullscreenAds();
+		provider.Implementation.CacheAllFullscreenAds();
+		Assert.Equal(new[] { "custom", "menu", "start" }, Cached(provider));
 	}
 
 	[Fact]
 	public void OnlyFullscreenAdsAreSupported()
 	{
-		AdProviderImplementationFeatures features = AddProvider().GetSupportedFeatures();
+		AdProviderImplementationFeatures features = AddProvider().Implementation.GetSupportedFeatures();
 
 		Assert.True(features.supportsFullscreenAds);
 		Assert.False(features.supportsMoreApps || features.supportsReportIAPState || features.supportsVirtualGoodPromotion);

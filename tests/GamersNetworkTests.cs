@@ -6,9 +6,7 @@ using Xunit;
 public class GamersNetworkTests : EngineTest
 {
 	private readonly GamersNetwork _network;
-	private readonly GamersNetworkImplementation_PGSAndroid _pgs;
 	private readonly List<string> _calls = new List<string>();
-	private readonly GamersNetwork.Callbacks _callbacks;
 	private List<GamersNetworkAchievement> _loaded;
 
 	public GamersNetworkTests()
@@ -22,8 +20,7 @@ public class GamersNetworkTests : EngineTest
 		PlayGameServices.DefineAchievement("CgkI_first", "First bridge", 0);
 		PlayGameServices.DefineAchievement("CgkI_hundred", "Hundred bridges", 100);
 		PlayGameServices.DefineLeaderboard("CgkI_board");
-		_pgs = new GamersNetworkImplementation_PGSAndroid(_network);
-		_callbacks = new GamersNetwork.Callbacks {
+		_network.callbacks = new GamersNetwork.Callbacks {
 			playerAuthenticated = () => _calls.Add("authenticated"),
 			reportAchievementSuccess = id => _calls.Add("achievement " + id),
 			reportLeaderboardSuccess = id => _calls.Add("leaderboard " + id),
@@ -32,21 +29,15 @@ public class GamersNetworkTests : EngineTest
 		};
 	}
 
-	private static void AddGPGManager()
-	{
-		new GameObject("GPGManager").AddComponent<GPGManager>();
-	}
-
 	[Fact]
 	public void SignsInReportsAndLoadsAchievements()
 	{
-		AddGPGManager();
-		_pgs.Initialize(_callbacks);
-		_pgs.ReportAchievement(_network.achievements[0], 100f);
-		_pgs.ReportAchievement(_network.achievements[1], 42.7f);
-		_pgs.ReportLeaderboardScore(_network.leaderboards[0], 1234);
-		_pgs.LoadAchievements();
-		_pgs.CalledEverySecond();
+		EngineHost.Frame();
+		_network.Implementation.ReportAchievement(_network.achievements[0], 100f);
+		_network.Implementation.ReportAchievement(_network.achievements[1], 42.7f);
+		_network.Implementation.ReportLeaderboardScore(_network.leaderboards[0], 1234);
+		_network.Implementation.LoadAchievements();
+		EngineHost.Frame(1f);
 
 		Assert.Equal(new[] { "authenticated", "achievement first_bridge", "achievement hundred_bridges", "leaderboard best_time" }, _calls);
 		Assert.Equal(new[] { "CgkI_first:100", "CgkI_hundred:42" }, _loaded.Select(a => a.pgsID + ":" + a._successfullyReportedPercentValue));
@@ -57,7 +48,7 @@ public class GamersNetworkTests : EngineTest
 	public void AnAlreadySignedInPlayerIsAuthenticatedAtOnce()
 	{
 		PlayGameServices.authenticate();
-		_pgs.Initialize(_callbacks);
+		EngineHost.Frame();
 
 		Assert.Equal(new[] { "authenticated" }, _calls);
 		Assert.DoesNotContain("Log: GamersNetwork_PGSAndroid: auth", logs);
@@ -66,10 +57,11 @@ public class GamersNetworkTests : EngineTest
 	[Fact]
 	public void ASignInWithoutTheEventIsFoundByPollingOnce()
 	{
-		_pgs.Initialize(_callbacks);
+		PlayGameServices.SignInRaisesEvent = false;
+		EngineHost.Frame();
 		Assert.Empty(_calls);
-		_pgs.CalledEverySecond();
-		_pgs.CalledEverySecond();
+		EngineHost.Frame(1f);
+		EngineHost.Frame(1f);
 
 		Assert.Equal(new[] { "authenticated" }, _calls);
 	}
@@ -77,20 +69,22 @@ public class GamersNetworkTests : EngineTest
 	[Fact]
 	public void LoadedPercentComesFromStepsAndState()
 	{
+		_network.callbacks = new GamersNetwork.Callbacks { achievementsLoadingSuccess = list => _loaded = list };
 		PlayGameServices.DefineAchievement("CgkI_steps", "Ten steps", 10);
 		PlayGameServices.DefineAchievement("CgkI_none", "No steps", 0);
 		PlayGameServices.authenticate();
 		PlayGameServices.incrementAchievement("CgkI_steps", 3);
 		PlayGameServices.unlockAchievement("CgkI_first", true);
-		_pgs.Initialize(_callbacks);
-		_pgs.LoadAchievements();
-		_pgs.CalledEverySecond();
+		EngineHost.Frame();
+		_network.Implementation.LoadAchievements();
+		EngineHost.Frame(1f);
 
 		var percent = _loaded.ToDictionary(a => a.pgsID, a => a._successfullyReportedPercentValue);
 		Assert.Equal(30f, percent["CgkI_steps"], 3);
 		Assert.Equal(100f, percent["CgkI_first"]);
 		Assert.Equal(0f, percent["CgkI_none"]);
 		Assert.Equal(0f, percent["CgkI_hundred"]);
+		Assert.DoesNotContain(logs, l => l.StartsWith("Exception"));
 	}
 
 	[Theory]
@@ -98,38 +92,36 @@ public class GamersNetworkTests : EngineTest
 	[InlineData(5, false)]
 	public void AnEmptyListKeepsTheLoadPendingForAtMostFiveTries(int emptyPolls, bool loads)
 	{
-		_pgs.Initialize(_callbacks);
+		EngineHost.Frame();
 		PlayGameServices.signOut();
-		_pgs.LoadAchievements();
-		for (int i = 0; i < emptyPolls; i++) _pgs.CalledEverySecond();
+		_network.Implementation.LoadAchievements();
+		for (int i = 0; i < emptyPolls; i++) EngineHost.Frame(1f);
 		Assert.Null(_loaded);
 
 		PlayGameServices.authenticate();
-		_pgs.CalledEverySecond();
+		EngineHost.Frame(1f);
 		Assert.Equal(loads, _loaded != null);
 	}
 
 	[Fact]
 	public void ShowsLogsOutAndDeinitializes()
 	{
-		AddGPGManager();
-		_pgs.Initialize(_callbacks);
-		_pgs.ShowAchievements();
-		_pgs.ShowLeaderboard(_network.leaderboards[0]);
-		_pgs.ShowLeaderboard(null);
+		EngineHost.Frame();
+		_network.Implementation.ShowAchievements();
+		_network.Implementation.ShowLeaderboard(_network.leaderboards[0]);
+		_network.Implementation.ShowLeaderboard(null);
 		Assert.Equal(new[] {
 			"Log: PlayGameServices: would show the achievements",
 			"Log: PlayGameServices: would show leaderboard CgkI_board (AllTime)",
 			"Log: PlayGameServices: would show all leaderboards" }, logs.Where(l => l.Contains("would show")));
 
-		_pgs.DeInitialize();
+		_network.Implementation.Logout();
+		Assert.False(_network.Implementation.IsPlayerAuthenticated());
+		Assert.Equal(new[] { "authenticated", "logged out" }, _calls);
+
+		UnityEngine.Object.DestroyImmediate(_network.gameObject);
 		PlayGameServices.authenticate();
 		PlayGameServices.submitScore("CgkI_board", 5);
-		Assert.Equal(new[] { "authenticated" }, _calls);
-
-		_pgs.Initialize(_callbacks);
-		_pgs.Logout();
-		Assert.False(_pgs.IsPlayerAuthenticated());
-		Assert.Equal("logged out", _calls.Last());
+		Assert.Equal(new[] { "authenticated", "logged out" }, _calls);
 	}
 }

@@ -21,6 +21,11 @@ public static class PlayGameServices
 	private const string LOCAL_PLAYER = "local player";
 
 	private static bool _signedIn;
+
+	/// <summary>
+	/// The host's part: false makes authenticate sign in without raising the event.
+	/// </summary>
+	public static bool SignInRaisesEvent = true;
 	private static readonly Dictionary<string, GPGAchievementMetadata> _achievements = new Dictionary<string, GPGAchievementMetadata>();
 	private static readonly HashSet<string> _leaderboards = new HashSet<string>();
 
@@ -41,19 +46,20 @@ public static class PlayGameServices
 	}
 
 	/// <summary>
-	/// The host's part: forgets every definition and signs the player out.
+	/// The host's part: forgets every definition, signs the player out and raises sign-in events.
 	/// </summary>
 	public static void Clear()
 	{
 		_achievements.Clear();
 		_leaderboards.Clear();
 		_signedIn = false;
+		SignInRaisesEvent = true;
 	}
 
 	public static void authenticate()
 	{
 		_signedIn = true;
-		GPGManager.RaiseAuthenticationSucceeded(LOCAL_PLAYER);
+		if (SignInRaisesEvent) GPGManager.RaiseAuthenticationSucceeded(LOCAL_PLAYER);
 	}
 
 	public static bool isSignedIn()
@@ -68,20 +74,26 @@ public static class PlayGameServices
 
 	public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
 	{
-		_Progress(achievementId, int.MaxValue);
+		_Progress(achievementId, int.MaxValue, false);
 	}
 
+	/// <summary>
+	/// Refused for an achievement that has no steps (unlock only).
+	/// </summary>
 	public static void incrementAchievement(string achievementId, int numSteps)
 	{
-		_Progress(achievementId, numSteps);
+		_Progress(achievementId, numSteps, true);
 	}
 
-	private static void _Progress(string achievementId, int steps)
+	private static void _Progress(string achievementId, int steps, bool increment)
 	{
-		GPGAchievementMetadata achievement;
-		if (!_signedIn || !_achievements.TryGetValue(achievementId, out achievement))
+		GPGAchievementMetadata achievement = null;
+		string error = !_signedIn ? "not signed in"
+			: !_achievements.TryGetValue(achievementId, out achievement) ? "unknown achievement"
+			: increment && achievement.numberOfSteps == 0 ? "not incremental" : null;
+		if (error != null)
 		{
-			GPGManager.RaiseUnlockAchievement(achievementId, false, false, _signedIn ? "unknown achievement" : "not signed in");
+			GPGManager.RaiseUnlockAchievement(achievementId, false, false, error);
 			return;
 		}
 		bool wasUnlocked = achievement.state == 0;
