@@ -95,7 +95,7 @@ public class GamersNetworkTests : EngineTest
 		EngineHost.Frame();
 		PlayGameServices.signOut();
 		_network.Implementation.LoadAchievements();
-		for (int i = 0; i < emptyPolls; i++) EngineHost.Frame(1f);
+		Frames(emptyPolls, 1f);
 		Assert.Null(_loaded);
 
 		PlayGameServices.authenticate();
