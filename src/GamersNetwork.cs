@@ -16,7 +16,9 @@ public class GamersNetwork : MonoBehaviour
 	{
 		public Action playerAuthenticated = delegate { };
 		public Action<string> reportAchievementSuccess = delegate { };
+		public Action<string> reportAchievementFailed = delegate { };
 		public Action<string> reportLeaderboardSuccess = delegate { };
+		public Action<string> reportLeaderboardFailed = delegate { };
 		public Action<List<GamersNetworkAchievement>> achievementsLoadingSuccess = delegate { };
 		public Action playerLoggedOut = delegate { };
 	}

@@ -14,7 +14,7 @@ public class GamersNetworkImplementation_PGSAndroid : IGamersNetworkReporter, IG
     bool _loadAchievements = false;
     int _loadTries = 0;
     /// <summary>
-    /// Limits how many polls with a pending achievement load are made.
+    /// Limits how many polls with a pending achievement load are made for each LoadAchievements call.
     /// </summary>
     int _maxLoadTries = 5;
 
@@ -99,7 +99,7 @@ public class GamersNetworkImplementation_PGSAndroid : IGamersNetworkReporter, IG
     {
         GamersNetworkAchievement gamersNetworkAchievement = _gamersNetwork.GetAchievementWithImplementationID(implementationID);
 
-        _callbacks.reportAchievementSuccess(gamersNetworkAchievement.gamersNetworkID);
+        _callbacks.reportAchievementFailed(gamersNetworkAchievement.gamersNetworkID);
 	} 
 	
 	void _OnReportLeaderboardSuccess(string implementationID, Dictionary<string, object> data)
@@ -113,7 +113,7 @@ public class GamersNetworkImplementation_PGSAndroid : IGamersNetworkReporter, IG
     {
         GamersNetworkLeaderboard gamersNetworkLeaderboard = _gamersNetwork.GetLeaderboardWithImplementationID(implementationID);
         
-        _callbacks.reportLeaderboardSuccess(gamersNetworkLeaderboard.gamersNetworkID);
+        _callbacks.reportLeaderboardFailed(gamersNetworkLeaderboard.gamersNetworkID);
 	} 
 	
 	/// <summary>
@@ -154,6 +154,7 @@ public class GamersNetworkImplementation_PGSAndroid : IGamersNetworkReporter, IG
 	public GamersNetworkError LoadAchievements()
 	{
         _loadAchievements = true;
+        _loadTries = 0;
 		
 		return GamersNetworkError.Success;
 	}
@@ -286,6 +287,7 @@ public class GamersNetworkImplementation_PGSAndroid : IGamersNetworkReporter, IG
     public void Logout()
     {
         PlayGameServices.signOut();
+        _lastLoggedInState = false;
         this._callbacks.playerLoggedOut();
     }
 }

@@ -10,7 +10,7 @@ public class Tk2dSpriteRandomizer : MonoBehaviour {
 		sprite.spriteId=Random.Range(RangeStartIncl,RangeEndExcl);
 		if(Random.Range(0,2)==1) {
 			Vector3 size=sprite.scale;
-			size.z*=-1;
+			size.x*=-1;
 			sprite.scale=size;
 		}
 	}

@@ -122,8 +122,8 @@ public class ComponentTests : EngineTest
 		EngineHost.Frame();
 
 		Assert.Equal(new[] { 3, 4, 5 }, sprites.Select(s => s.spriteId).Distinct().OrderBy(x => x));
-		Assert.Equal(new[] { -1f, 1f }, sprites.Select(s => s.scale.z).Distinct().OrderBy(x => x));
-		Assert.All(sprites, s => Assert.Equal(1f, s.scale.x));
+		Assert.Equal(new[] { -1f, 1f }, sprites.Select(s => s.scale.x).Distinct().OrderBy(x => x));
+		Assert.All(sprites, s => Assert.Equal(1f, s.scale.z));
 	}
 
 	[Fact]

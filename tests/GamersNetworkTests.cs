@@ -23,7 +23,9 @@ public class GamersNetworkTests : EngineTest
 		_network.callbacks = new GamersNetwork.Callbacks {
 			playerAuthenticated = () => _calls.Add("authenticated"),
 			reportAchievementSuccess = id => _calls.Add("achievement " + id),
+			reportAchievementFailed = id => _calls.Add("achievement failed " + id),
 			reportLeaderboardSuccess = id => _calls.Add("leaderboard " + id),
+			reportLeaderboardFailed = id => _calls.Add("leaderboard failed " + id),
 			achievementsLoadingSuccess = list => _loaded = list,
 			playerLoggedOut = () => _calls.Add("logged out")
 		};
@@ -42,6 +44,17 @@ public class GamersNetworkTests : EngineTest
 		Assert.Equal(new[] { "authenticated", "achievement first_bridge", "achievement hundred_bridges", "leaderboard best_time" }, _calls);
 		Assert.Equal(new[] { "CgkI_first:100", "CgkI_hundred:42" }, _loaded.Select(a => a.pgsID + ":" + a._successfullyReportedPercentValue));
 		Assert.Equal("Hundred bridges", _loaded[1].title);
+	}
+
+	[Fact]
+	public void RefusedReportsAreReportedAsFailures()
+	{
+		EngineHost.Frame();
+		_network.Implementation.ReportAchievement(_network.achievements[0], 42.7f);
+		PlayGameServices.signOut();
+		_network.Implementation.ReportLeaderboardScore(_network.leaderboards[0], 1234);
+
+		Assert.Equal(new[] { "authenticated", "achievement failed first_bridge", "leaderboard failed best_time" }, _calls);
 	}
 
 	[Fact]
@@ -90,7 +103,7 @@ public class GamersNetworkTests : EngineTest
 	[Theory]
 	[InlineData(4, true)]
 	[InlineData(5, false)]
-	public void AnEmptyListKeepsTheLoadPendingForAtMostFiveTries(int emptyPolls, bool loads)
+	public void AnEmptyListKeepsEachLoadPendingForAtMostFiveTries(int emptyPolls, bool loads)
 	{
 		EngineHost.Frame();
 		PlayGameServices.signOut();
@@ -101,6 +114,11 @@ public class GamersNetworkTests : EngineTest
 		PlayGameServices.authenticate();
 		EngineHost.Frame(1f);
 		Assert.Equal(loads, _loaded != null);
+
+		_loaded = null;
+		_network.Implementation.LoadAchievements();
+		EngineHost.Frame(1f);
+		Assert.NotNull(_loaded);
 	}
 
 	[Fact]
