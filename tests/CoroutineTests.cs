@@ -108,6 +108,26 @@ public class CoroutineTests : EngineTest
 		Assert.Equal(new[] { "A" }, _log);
 	}
 
+	private IEnumerator Throws(object first)
+	{
+		yield return first;
+		throw new InvalidOperationException("step failed");
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void CoroutineCodeThatThrowsStopsItsHandle(bool afterUnityYield)
+	{
+		var instruction = new CustomYieldInstruction();
+		CoroutineHandle handle = _behaviour.StartCustomCoroutine(Throws(afterUnityYield ? null : instruction));
+		instruction.Complete();
+		EngineHost.Frame();
+
+		Assert.True(handle.HasCompleted);
+		Assert.Contains(logs, l => l.StartsWith("Error: ") && l.Contains("step failed"));
+	}
+
 	private IEnumerator CountPresses(CustomYieldEvent press)
 	{
 		while (true)

@@ -108,8 +108,8 @@ namespace TordeRel.Coroutines.CustomCoroutines
 				ICustomYield ci = (ICustomYield)enumerator.Current;
 				
 				// A pending custom yield resumes the enumerator once from its Completed event. It is
-				// abandoned if the handle stopped or the behaviour was destroyed. Exceptions are
-				// only logged, and the handle stays open.
+				// abandoned if the handle stopped or the behaviour was destroyed. An exception is
+				// logged and stops the handle.
 				Action<ICustomYield> resume = null;
 				resume = (ICustomYield x) => {
 					ci.Completed -= resume;
@@ -124,6 +124,7 @@ namespace TordeRel.Coroutines.CustomCoroutines
 						}
 					} catch (Exception e) {
 						UnityEngine.Debug.LogError (e);
+						handle.Stop ();
 					}
 				};
 				ci.Completed += resume;
@@ -161,7 +162,13 @@ namespace TordeRel.Coroutines.CustomCoroutines
 				
 				// move to next iteration
 				
-				bool finished = !enumerator.MoveNext (); // no need to monitor custom coroutines - this is our only change to act prior to the next frame
+				bool finished; // no need to monitor custom coroutines - this is our only change to act prior to the next frame
+				try {
+					finished = !enumerator.MoveNext ();
+				} catch (Exception e) {
+					UnityEngine.Debug.LogError (e);
+					finished = true;
+				}
 				
 				if (finished) { // coroutine finished
 					break;
