@@ -38,13 +38,13 @@ public class SerializableStringDictionary
     public bool ContainsKey(string key)
     {
         string str;
-        return TryGestring(key, out str );
+        return TryGetString(key, out str );
     }
 
     /// <summary>
     /// Keys are compared with Equals, so matching is exact and case-sensitive.
     /// </summary>
-    private bool TryGestring( string key, out string value )
+    private bool TryGetString( string key, out string value )
     {
         for(int i = 0; i < data.Count; i++) {
             if ( data[i].key.Equals( key ) ) 
@@ -69,7 +69,7 @@ public class SerializableStringDictionary
         get
         {
             string str;
-            if ( TryGestring( key, out str ) ) 
+            if ( TryGetString( key, out str ) ) 
             {
                 return str;
             }
@@ -89,7 +89,7 @@ public class SerializableStringDictionary
             {
                 if ( data[i].key.Equals( key ) ) 
                 {
-                    data[i].value = (string)value;
+                    data[i].value = value;
                     return;
                 }
             }
