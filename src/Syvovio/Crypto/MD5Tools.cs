@@ -18,7 +18,7 @@ namespace Syvovio.Crypto
                 byte[] encodedPassword = Encoding.UTF8.GetBytes(password);
                  
                 // need MD5 to calculate the hash
-                byte[] hash = ((HashAlgorithm) new MD5CryptoServiceProvider()).ComputeHash(encodedPassword);
+                byte[] hash = new MD5CryptoServiceProvider().ComputeHash(encodedPassword);
                  
                 // string representation (similar to UNIX format)
                 string encoded = string.Empty;
