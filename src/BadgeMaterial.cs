@@ -34,35 +34,35 @@ public class BadgeMaterial : MonoBehaviour
 
 	public void UpdateBadgeMaterials()
 	{
-		bool flag = false;
-		// Matches the GameObject name exactly; any other name leaves flag false and shows
+		bool canUse = false;
+		// Matches the GameObject name exactly; any other name leaves canUse false and shows
 		// idDeactive.
 		if (base.name == "Wood")
 		{
 			if (SingletonMonoBehaviour<BadgeManager>.Instance.GetMaterialBadgeCanUseWood(_badgeMenu.region, _badgeMenu.level))
 			{
-				flag = true;
+				canUse = true;
 			}
 		}
 		else if (base.name == "Steel")
 		{
 			if (SingletonMonoBehaviour<BadgeManager>.Instance.GetMaterialBadgeCanUseSteel(_badgeMenu.region, _badgeMenu.level))
 			{
-				flag = true;
+				canUse = true;
 			}
 		}
 		else if (base.name == "Concrete")
 		{
 			if (SingletonMonoBehaviour<BadgeManager>.Instance.GetMaterialBadgeCanUseConcrete(_badgeMenu.region, _badgeMenu.level))
 			{
-				flag = true;
+				canUse = true;
 			}
 		}
 		else if (base.name == "Cable" && SingletonMonoBehaviour<BadgeManager>.Instance.GetMaterialBadgeCanUseCable(_badgeMenu.region, _badgeMenu.level))
 		{
-			flag = true;
+			canUse = true;
 		}
-		if (flag)
+		if (canUse)
 		{
 			_sprite.SetSpriteIdByName(idActive);
 		}
