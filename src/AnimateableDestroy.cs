@@ -12,9 +12,9 @@ public class AnimateableDestroy : MonoBehaviour
 
     private Vector3 initscale;
 
-    private float _pastedInitTime;
+    private float _passedInitTime;
 
-    private float _pastedDestroyTime;
+    private float _passedDestroyTime;
 
     private void Start()
     {
@@ -30,30 +30,30 @@ public class AnimateableDestroy : MonoBehaviour
         if (startAnimatedInit)
         {
             SingletonMonoBehaviour<BridgeController>.Instance.isTutorialAnimationRunning = true;
-            base.transform.localScale = initscale * animationCurveInitialize.Evaluate(_pastedInitTime);
-            _pastedInitTime += Time.deltaTime;
+            base.transform.localScale = initscale * animationCurveInitialize.Evaluate(_passedInitTime);
+            _passedInitTime += Time.deltaTime;
             // Duration is the time of the curve's last key; if the curve had no keys this index
             // would be out of range.
             float initDuration = animationCurveInitialize.keys[animationCurveInitialize.length - 1].time;
-            if (_pastedInitTime > initDuration)
+            if (_passedInitTime > initDuration)
             {
                 SingletonMonoBehaviour<BridgeController>.Instance.isTutorialAnimationRunning = false;
                 startAnimatedInit = false;
                 // Snaps to the exact saved scale, since the last evaluated frame may stop short of
                 // the curve's final value.
                 base.transform.localScale = initscale;
-                _pastedInitTime = 0f;
+                _passedInitTime = 0f;
             }
         }
         if (startAnimatedDestroy)
         {
             SingletonMonoBehaviour<BridgeController>.Instance.isTutorialAnimationRunning = true;
-            base.transform.localScale = initscale * animationCurveDestroy.Evaluate(_pastedDestroyTime);
-            _pastedDestroyTime += Time.deltaTime;
+            base.transform.localScale = initscale * animationCurveDestroy.Evaluate(_passedDestroyTime);
+            _passedDestroyTime += Time.deltaTime;
             float destroyDuration = animationCurveDestroy.keys[animationCurveDestroy.length - 1].time;
-            if (_pastedDestroyTime > destroyDuration)
+            if (_passedDestroyTime > destroyDuration)
             {
-                _pastedDestroyTime = 0f;
+                _passedDestroyTime = 0f;
                 SingletonMonoBehaviour<BridgeController>.Instance.isTutorialAnimationRunning = false;
                 // The running flag is cleared before destroying, so it does not stay set once the
                 // object is gone.
@@ -68,7 +68,7 @@ public class AnimateableDestroy : MonoBehaviour
         // Stops any grow still in progress so the two animations never write the scale in the same
         // frame.
         startAnimatedInit = false;
-        _pastedInitTime = 0f;
-        _pastedDestroyTime = 0f;
+        _passedInitTime = 0f;
+        _passedDestroyTime = 0f;
     }
 }
