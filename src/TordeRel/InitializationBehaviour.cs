@@ -72,8 +72,7 @@ namespace TordeRel
 
         protected T GetService<T>(string name = null)
         {
-            var result = Injection.Get<T>(this, name);
-            return result;
+            return Injection.Get<T>(this, name);
         }
 
         protected ICustomYield WaitForService<T>(string name = null)

@@ -32,10 +32,7 @@ namespace TordeRel
 
 		public static object Get(Component baseComponent, Type type, string name = null)
 		{
-			var parent = baseComponent.transform;
-
-			var result = _Get(parent, type, name);
-			return result;
+			return _Get(baseComponent.transform, type, name);
 		}
 
 		private static object _Get(Transform transform, Type type, string name)
