@@ -123,9 +123,9 @@ public class GamersNetworkImplementation_PGSAndroid : IGamersNetworkReporter, IG
 	public GamersNetworkError ReportAchievement(GamersNetworkAchievement achievement, float percent)
 	{
         if(percent >= 99.9f)
-            PlayGameServices.unlockAchievement(this._RemoveSpaces(achievement.pgsID), true);
+            PlayGameServices.unlockAchievement(this._TrimSpaces(achievement.pgsID), true);
         else
-            PlayGameServices.incrementAchievement(this._RemoveSpaces(achievement.pgsID), (int)percent);
+            PlayGameServices.incrementAchievement(this._TrimSpaces(achievement.pgsID), (int)percent);
 
         
 		return GamersNetworkError.Success;
@@ -136,7 +136,7 @@ public class GamersNetworkImplementation_PGSAndroid : IGamersNetworkReporter, IG
 	/// </summary>
 	public GamersNetworkError ReportLeaderboardScore(GamersNetworkLeaderboard leaderboard, long score)
 	{
-        PlayGameServices.submitScore(this._RemoveSpaces(leaderboard.pgsID), score);
+        PlayGameServices.submitScore(this._TrimSpaces(leaderboard.pgsID), score);
         
 		return GamersNetworkError.Success;
 	}
@@ -179,22 +179,21 @@ public class GamersNetworkImplementation_PGSAndroid : IGamersNetworkReporter, IG
                 a.title = achievement.name;
 
                 // State 0 is treated as fully reported (100).
-                if (achievement.state == 0.0d)
+                if (achievement.state == 0)
                 {
                     a._successfullyReportedPercentValue = 100;
                 }
                 else
                 {
                     // Zero steps would divide by zero, so such entries report 0.
-                    if (achievement.numberOfSteps == 0.0d)
+                    if (achievement.numberOfSteps == 0)
                     {
                         a._successfullyReportedPercentValue = 0;
                     }
                     else
                     {
                         // Progress as a percent of steps: 3 of 10 completed steps gives 30.
-                        float stepP = ((float)achievement.completedSteps) * (100.0f / (float)achievement.numberOfSteps);
-                        a._successfullyReportedPercentValue = stepP;
+                        a._successfullyReportedPercentValue = achievement.completedSteps * (100.0f / achievement.numberOfSteps);
                     }
                 }
                 a.pgsID = achievement.achievementId;
@@ -218,9 +217,9 @@ public class GamersNetworkImplementation_PGSAndroid : IGamersNetworkReporter, IG
 	}
 
     /// <summary>
-    /// Trim only strips leading and trailing whitespace, despite the name.
+    /// Only leading and trailing whitespace is removed; inner spaces are kept.
     /// </summary>
-    private string _RemoveSpaces(string s)
+    private string _TrimSpaces(string s)
     {
         return s.Trim();
     }   
@@ -230,7 +229,7 @@ public class GamersNetworkImplementation_PGSAndroid : IGamersNetworkReporter, IG
 		// A null leaderboard opens the list of all leaderboards instead.
 		if(leaderboard != null)
         {
-            PlayGameServices.showLeaderboard(this._RemoveSpaces(leaderboard.pgsID), GPGLeaderboardTimeScope.AllTime);
+            PlayGameServices.showLeaderboard(this._TrimSpaces(leaderboard.pgsID), GPGLeaderboardTimeScope.AllTime);
         }
 
         else
